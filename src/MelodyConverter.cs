@@ -24,12 +24,12 @@ namespace Sound_Loader
         public static extern bool ConvertMP3ToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszMP3File, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
 
         [DllImport("MelodyConverter.dll")]
-        public static extern bool ConvertWAVToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszMP3File, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
+        public static extern bool ConvertWAVToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszWAVFile, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
 
         [DllImport("MelodyConverter.dll")]
-        public static extern bool ConvertOGGToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszWAVFile, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
+        public static extern bool ConvertOGGToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszOGGFile, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
 
         [DllImport("MelodyConverter.dll")]
-        public static extern bool ConvertWMAToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszMP3File, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
+        public static extern bool ConvertWMAToMDMWithResample([MarshalAs(UnmanagedType.LPStr)]string lpszWMAFile, [MarshalAs(UnmanagedType.LPStr)]string lpszMDMFile, [MarshalAs(UnmanagedType.LPStr)]string lpszRBFFile, UInt32 dwSampleRate);
     }
 }
